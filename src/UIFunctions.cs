@@ -1148,11 +1148,10 @@ public partial class UIFunctions : MonoBehaviour
 
         //Check data
         int shipsOwned = 0;
-        // Counts ships owned in both navies. With navy 0, Large Fleet needs exactly 7, so a count
-        // that includes navy 1 ships may skip it.
-        foreach (var item2 in gamedatamanager.PlayerOwnedShips)
+        // Counts the ships owned in navy 0 (0 to 6), the navy that Large Fleet is checked for.
+        for (int i = 0; i < 7; i++)
         {
-            if (item2 != 0)
+            if (gamedatamanager.PlayerOwnedShips[i] != 0)
             {
                 shipsOwned++;
             }
@@ -1164,9 +1163,9 @@ public partial class UIFunctions : MonoBehaviour
             UnlockAchievement((int)Achievements.LargeFleet);
         }
 
-        // Fires on any navy 1 purchase while ship 12 is owned, not only when ship 12 itself is
+        // Fires on any navy 1 purchase while ship 13 is owned, not only when ship 13 itself is
         // bought.
-        if ((GameDataManager.playerNavy == 1) && (gamedatamanager.PlayerOwnedShips[12] != 0))
+        if ((GameDataManager.playerNavy == 1) && (gamedatamanager.PlayerOwnedShips[13] != 0))
         {
             UnlockAchievement((int)Achievements.VittorioVeneto);
         }

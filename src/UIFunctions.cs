@@ -660,9 +660,9 @@ public partial class UIFunctions : MonoBehaviour
             //South Dakota Combos
             if (ShipNumber == 9)
             {
-                if ((gamedatamanager.USN3InstalledUpgrades[11] == 1) && (gamedatamanager.USN3InstalledUpgrades[12] == 1))
+                if ((gamedatamanager.USN2InstalledUpgrades[11] == 1) && (gamedatamanager.USN2InstalledUpgrades[12] == 1))
                 {
-                    gamedatamanager.USN3AllowedUpgrades[11] = 0;
+                    gamedatamanager.USN2AllowedUpgrades[11] = 0;
                 }
             }
 

@@ -31,7 +31,6 @@ public abstract class SceneTest : IDisposable
     {
         GameDataManager.ActiveShip = 0;
         GameDataManager.playerNavy = 0;
-        GameDataManager.escort1 = -1;
         GameDataManager.skirmish = false;
         GameDataManager.startRender = true;
         GameDataManager.HUDActive = true;

@@ -14,10 +14,10 @@ public class CreateOnDelay : MonoBehaviour {
 			// inspector.
 			pausetime = Random.value + 0.3f;
 		}
-		StartCoroutine(WaitAndPrint(pausetime));
+		StartCoroutine(WaitAndCreate(pausetime));
 	}
 		
-	private IEnumerator WaitAndPrint(float waitTime) {
+	private IEnumerator WaitAndCreate(float waitTime) {
     	yield return new WaitForSeconds(waitTime);
 		// The effect spawns at a fixed height with only x and z taken from this object.
 		ObjectPoolManager.CreatePooled(PlumeVerticle, new Vector3(transform.position.x,999.45f,transform.position.z), Quaternion.Euler(0,45,0));

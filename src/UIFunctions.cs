@@ -108,7 +108,7 @@ public partial class UIFunctions : MonoBehaviour
     /// </summary>
     private void NextShip()
     {
-        int tempInt = GameDataManager.ActiveShip;
+        int shipIndex = GameDataManager.ActiveShip;
         int ShipLimit = 7;
         int ShipLimitLower = 0;
 
@@ -118,14 +118,14 @@ public partial class UIFunctions : MonoBehaviour
             ShipLimitLower = 7;
         }
 
-        tempInt++;
+        shipIndex++;
 
-        if (tempInt == ShipLimit)
+        if (shipIndex == ShipLimit)
         {
-            tempInt = ShipLimitLower;
+            shipIndex = ShipLimitLower;
         }
 
-        GameDataManager.ActiveShip = tempInt;
+        GameDataManager.ActiveShip = shipIndex;
 
         // Ship 9 starts its upgrade list at slot 3 rather than 0. The same rule is repeated in
         // PrevShip, NextUpgrade and ShipyardInit.
@@ -163,7 +163,7 @@ public partial class UIFunctions : MonoBehaviour
     /// </summary>
     private void PrevShip()
     {
-        int tempInt = GameDataManager.ActiveShip;
+        int shipIndex = GameDataManager.ActiveShip;
         int ShipLimit = 6;
         int ShipLimitLower = 0;
 
@@ -173,14 +173,14 @@ public partial class UIFunctions : MonoBehaviour
             ShipLimitLower = 7;
         }
 
-        tempInt--;
+        shipIndex--;
 
-        if (tempInt == ShipLimitLower - 1)
+        if (shipIndex == ShipLimitLower - 1)
         {
-            tempInt = ShipLimit;
+            shipIndex = ShipLimit;
         }
 
-        GameDataManager.ActiveShip = tempInt;
+        GameDataManager.ActiveShip = shipIndex;
 
         upgradeIndex = 0;
         if (GameDataManager.ActiveShip == 9)
@@ -212,7 +212,7 @@ public partial class UIFunctions : MonoBehaviour
     {
 		upgradeIndex ++;
 		
-		bool refreshcheck = false;
+		bool upgradeFound = false;
 		
 		// GetHasUpgrade also rewrites the cost and buy-button text for every slot it probes.
 		// Breaking on the first hit leaves those labels describing the chosen slot.
@@ -220,17 +220,17 @@ public partial class UIFunctions : MonoBehaviour
 		{
 			if(GetHasUpgrade(upgradeIndex) == true)
 			{
-				refreshcheck = true;
+				upgradeFound = true;
 				break;
 			}
 			
-			if(refreshcheck == false)
+			if(upgradeFound == false)
 			{
 				upgradeIndex ++;
 			}
 		}
 		
-		if(refreshcheck == false)
+		if(upgradeFound == false)
 		{
 			upgradeIndex = 0;
 			if(GameDataManager.ActiveShip == 9)
@@ -250,23 +250,23 @@ public partial class UIFunctions : MonoBehaviour
     {
 		upgradeIndex --;
 		
-		bool refreshcheck = false;
+		bool upgradeFound = false;
 		
 		while(upgradeIndex > -1)
 		{
 			if(GetHasUpgrade(upgradeIndex) == true)
 			{
-				refreshcheck = true;
+				upgradeFound = true;
 				break;
 			}
 			
-			if(refreshcheck == false)
+			if(upgradeFound == false)
 			{
 				upgradeIndex --;
 			}
 		}
 		
-		if(refreshcheck == false)
+		if(upgradeFound == false)
 		{
 			// Ships 7 and up wrap to one slot lower than ships 0 to 6.
 			upgradeIndex = 18;
@@ -474,7 +474,7 @@ public partial class UIFunctions : MonoBehaviour
     {
         float xCoord = 0.0f;
         float yCoord = 0.0f;
-        int zOrder = 0;
+        int displaySlot = 0;
         float zBump = 0f;
         int ShipNumber = GameDataManager.ActiveShip;
         int checkInstalled = 0;
@@ -488,73 +488,73 @@ public partial class UIFunctions : MonoBehaviour
 	        switch (ShipNumber)
 	        {
 	            case 0:
-	                checkInstalled = gamedatamanager.USN0InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN0AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN0InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN0AllowedUpgrades[upgradeorder[displaySlot]];
 	                break;
 	
 	            case 1:
-	                checkInstalled = gamedatamanager.USN1InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN1AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN1InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN1AllowedUpgrades[upgradeorder[displaySlot]];
 	                break;
 	
 	            case 2:
-	                checkInstalled = gamedatamanager.USN2InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN2AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN2InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN2AllowedUpgrades[upgradeorder[displaySlot]];
 	                break;
 	
 	            case 3:
-	                checkInstalled = gamedatamanager.USN3InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN3AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN3InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN3AllowedUpgrades[upgradeorder[displaySlot]];
 	                break;
 	
 	            case 4:
-	                checkInstalled = gamedatamanager.USN4InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN4AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN4InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN4AllowedUpgrades[upgradeorder[displaySlot]];
 	                break;
 	
 	            case 5:
-	                checkInstalled = gamedatamanager.USN5InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN5AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN5InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN5AllowedUpgrades[upgradeorder[displaySlot]];
 					break;
 				
 				case 6:
-	                checkInstalled = gamedatamanager.USN6InstalledUpgrades[upgradeorder[zOrder]];
-                    checkAllowed = gamedatamanager.USN6AllowedUpgrades[upgradeorder[zOrder]];
+	                checkInstalled = gamedatamanager.USN6InstalledUpgrades[upgradeorder[displaySlot]];
+                    checkAllowed = gamedatamanager.USN6AllowedUpgrades[upgradeorder[displaySlot]];
 	                break;
 
             case 7:
-                checkInstalled = gamedatamanager.USN0InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN0AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN0InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN0AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 
             case 8:
-                checkInstalled = gamedatamanager.USN1InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN1AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN1InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN1AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 
             case 9:
-                checkInstalled = gamedatamanager.USN2InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN2AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN2InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN2AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 
             case 10:
-                checkInstalled = gamedatamanager.USN3InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN3AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN3InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN3AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 
             case 11:
-                checkInstalled = gamedatamanager.USN4InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN4AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN4InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN4AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 
             case 12:
-                checkInstalled = gamedatamanager.USN5InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN5AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN5InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN5AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 
             case 13:
-                checkInstalled = gamedatamanager.USN6InstalledUpgrades[upgradeorder[zOrder]];
-                checkAllowed = gamedatamanager.USN6AllowedUpgrades[upgradeorder[zOrder]];
+                checkInstalled = gamedatamanager.USN6InstalledUpgrades[upgradeorder[displaySlot]];
+                checkAllowed = gamedatamanager.USN6AllowedUpgrades[upgradeorder[displaySlot]];
                 break;
 				
 	        }
@@ -585,7 +585,7 @@ public partial class UIFunctions : MonoBehaviour
 	            // Icons that are not shown are parked off-screen at x -500 rather than disabled.
 	            item.gameObject.transform.localPosition = new Vector3(-500f, 0f, 0f);
 	        }
-	        zOrder++;
+	        displaySlot++;
 	    }
     }
 
@@ -1010,54 +1010,54 @@ public partial class UIFunctions : MonoBehaviour
         UpgradesInit();
 
         //Count all upgrades for "Renovated" Achievement
-		int totalUpgrades2 = 0;
+		int totalUpgrades = 0;
         for (int i = 0; i < 40; i++)
         {
             if ((gamedatamanager.USN0AllowedUpgrades[i] == 1) && (gamedatamanager.USN0InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
 
             if ((gamedatamanager.USN1AllowedUpgrades[i] == 1) && (gamedatamanager.USN1InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
 
             if ((gamedatamanager.USN2AllowedUpgrades[i] == 1) && (gamedatamanager.USN2InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
 
             if ((gamedatamanager.USN3AllowedUpgrades[i] == 1) && (gamedatamanager.USN3InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
 
             if ((gamedatamanager.USN4AllowedUpgrades[i] == 1) && (gamedatamanager.USN4InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
 
             if ((gamedatamanager.USN5AllowedUpgrades[i] == 1) && (gamedatamanager.USN5InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
 
             if ((gamedatamanager.USN6AllowedUpgrades[i] == 1) && (gamedatamanager.USN6InstalledUpgrades[i] == 1))
             {
-                totalUpgrades2++;
+                totalUpgrades++;
             }
         }
 
         //Check Achievement - Needs 77 Upgrades for Achievement
-        if ((totalUpgrades2 == 77) && (GameDataManager.playerNavy == 0))
+        if ((totalUpgrades == 77) && (GameDataManager.playerNavy == 0))
         {
             if (gamedatamanager.achievementscompleted[(int)Achievements.LargeFleet] == 1)
             {
                 UnlockAchievement((int)Achievements.Renovated);
             }
         }
-        else if (totalUpgrades2 == 78)
+        else if (totalUpgrades == 78)
         {
             int numberOfShipsAtMax = 0;
             int ShipsCounter = 0;

@@ -475,7 +475,6 @@ public partial class UIFunctions : MonoBehaviour
         float xCoord = 0.0f;
         float yCoord = 0.0f;
         int displaySlot = 0;
-        float zBump = 0f;
         int ShipNumber = GameDataManager.ActiveShip;
         int checkInstalled = 0;
         int checkAllowed = 0;
@@ -792,7 +791,6 @@ public partial class UIFunctions : MonoBehaviour
 
         //Player Renown
         int CurrentRenown = gamedatamanager.CurrentRenown;
-        int CurrentCost = 0;
         int UpgradeRenownCost = gamedatamanager.UpgradeCosts[(upgradeorder[upgradeIndex])];
 
         //Not enough Renown
